@@ -1,0 +1,7 @@
+// Stand-in for the Unity engine's Behaviour: a component that can be switched on and off.
+namespace UnityEngine;
+
+public class Behaviour : Component
+{
+    public bool enabled = true;
+}
