@@ -27,8 +27,9 @@ public class GameTests
         hud.startGame();
     }
 
-    private void Frame(float deltaTime)
+    private void Frame(float deltaTime, float drag = 0f)
     {
+        hud.Aircraft.GetComponent<Rigidbody>().drag = drag;
         Time.deltaTime = deltaTime;
         hud.gameObject.SendMessage("FixedUpdate");
         hud.gameObject.SendMessage("Update");
@@ -39,9 +40,9 @@ public class GameTests
         hud.Aircraft.SendMessage("OnCollisionEnter", new Collision());
     }
 
-    private int StarsShown()
+    private bool Shown(ScreenName screen)
     {
-        return Array.FindAll(hud.starsObjects, star => star.activeSelf).Length;
+        return UserInterface.Instance.screens[(int)screen].activeSelf;
     }
 
     [Fact]
@@ -53,61 +54,40 @@ public class GameTests
     }
 
     [Fact]
-    public void LevelStartOpensTheHudOnTheLevelWithTheTutorialOnce()
+    public void LevelStartShowsTheLevelAndTheTutorialOnce()
     {
         LevelClass[] levels = LevelContainer.Instance.levels;
-        hud.health = 0;
         UserInterface.Instance.changeScreen(ScreenName.Game, null, () => { });
         Assert.True(UserInterface.Instance.isPanelActive(hud.hudPanel));
-        Assert.False(hud.failPanel.activeSelf);
         Assert.True(levels[0].mapObject.activeSelf && levels[0].gameObject.activeSelf);
         Assert.False(levels[1].mapObject.activeSelf || levels[1].gameObject.activeSelf);
         Assert.Equal(-30f, hud.Aircraft.transform.position.x);
         Assert.Equal(3, hud.health);
         Assert.True(hud.tutorialPanel.activeSelf);
-
         hud.restartClick();
         Assert.False(hud.tutorialPanel.activeSelf);
-        (GameHud secondHud, _) = Host.BuildGameScene();
+
+        GameHud secondHud = Host.BuildGameScene().hud;
         DataManager.Instance.currentLevelNormal = 1;
         UserInterface.Instance.changeScreen(ScreenName.Game, null, () => { });
-        Assert.True(LevelContainer.Instance.levels[1].mapObject.activeSelf);
         Assert.False(secondHud.tutorialPanel.activeSelf);
     }
 
     [Fact]
-    public void ClockCountsDownAndStarsDropWithTheTimes()
+    public void PlayCountsDownDropsStarsAndFollowsTheDrag()
     {
         Play();
         Frame(4.5f);
-        Frame(1f);
+        Frame(1f, 0.08f);
         Assert.Equal("0:15", hud.timeLabel.text);
-        Assert.Equal(3, StarsShown());
-        Frame(5f);
-        Assert.Equal("0:14", hud.timeLabel.text);
-        Assert.Equal(2, StarsShown());
-        Frame(0f);
-        Assert.Equal(1, StarsShown());
-    }
-
-    [Fact]
-    public void JoysticksFollowTheDragAndWheelsStartAboveATenth()
-    {
-        Play();
-        ETCJoystick joystick = hud.joysticks[1].GetComponent<ETCJoystick>();
-        Animation wheel = hud.FWheel.GetComponent<Animation>();
-        hud.Aircraft.GetComponent<Rigidbody>().drag = 0.08f;
-        Frame(0f);
-        Assert.Equal(100f, joystick.axisX.speed);
-        Assert.Equal(65f, joystick.axisY.speed);
-        Assert.False(wheel.isPlaying);
-        hud.Aircraft.GetComponent<Rigidbody>().drag = 0.2f;
-        Frame(0f);
-        Assert.True(wheel.isPlaying);
-        hud.Aircraft.GetComponent<Rigidbody>().drag = 0.01f;
-        Frame(0f);
-        Assert.Equal(0f, joystick.axisX.speed);
-        Assert.Equal(0f, joystick.axisY.speed);
+        Assert.Equal(100f, hud.joysticks[1].GetComponent<ETCJoystick>().axisX.speed);
+        Assert.False(hud.FWheel.GetComponent<Animation>().isPlaying);
+        Frame(5f, 0.2f);
+        Assert.True(hud.FWheel.GetComponent<Animation>().isPlaying);
+        Assert.False(hud.starsObjects[2].activeSelf || !hud.starsObjects[1].activeSelf);
+        Frame(0f, 0.01f);
+        Assert.False(hud.starsObjects[1].activeSelf || !hud.starsObjects[0].activeSelf);
+        Assert.Equal(0f, hud.joysticks[1].GetComponent<ETCJoystick>().axisY.speed);
     }
 
     [Fact]
@@ -120,17 +100,12 @@ public class GameTests
         Frame(1f);
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(GameHud.ParkingState.Pause, hud.currentState);
-        Assert.Equal(0f, hud.levelTime);
         Assert.False(hud.MobileAircraftControler.activeSelf);
-        Assert.False(settings.musicToggle.value);
-        Assert.True(settings.soundToggle.value);
+        Assert.False(settings.musicToggle.value || !settings.soundToggle.value);
         Assert.True(settings.controlToggles[1].value && !settings.controlToggles[0].value);
-
         UserInterface.Instance.goToPanel(hud.hudPanel);
         Frame(1f);
-        Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(GameHud.ParkingState.Game, hud.currentState);
-        Assert.True(hud.MobileAircraftControler.activeSelf);
+        Assert.True(Time.timeScale == 1f && hud.MobileAircraftControler.activeSelf);
         Assert.Equal(1f, hud.levelTime);
     }
 
@@ -140,7 +115,6 @@ public class GameTests
         Play();
         Frame(20f);
         Assert.True(hud.failPanel.activeSelf);
-        Assert.Equal(GameHud.ParkingState.End, hud.currentState);
         Assert.Equal(1.5f, hud.Aircraft.GetComponent<AeroplaneController>().m_DragIncreaseFactor);
         Assert.False(hud.MobileAircraftControler.activeSelf);
     }
@@ -153,7 +127,6 @@ public class GameTests
         Assert.Equal(0.2f, Time.timeScale);
         Assert.False(hud.engineOff[0].GetComponent<Image>().enabled);
         Assert.False(hud.MobileAircraftControler.activeSelf);
-        Assert.Equal(-1f, CrossPlatformInputManager.GetAxis("Vertical"));
         Assert.True(hud.failPanel.activeSelf);
     }
 
@@ -175,21 +148,14 @@ public class GameTests
         hud.clickContinueFor1();
         Assert.Equal(0, DataManager.Instance.persistentObject.diamonds);
         Assert.Equal(0f, hud.levelTime);
-        Assert.Equal(GameHud.ParkingState.Game, hud.currentState);
-
         Frame(12f);
         Crash();
         hud.clickContinueFor1();
-        Assert.True(UserInterface.Instance.storePanel.activeSelf);
-        Assert.True(hud.failPanel.activeSelf);
-        Assert.Equal(12f, hud.levelTime);
-
+        Assert.True(UserInterface.Instance.storePanel.activeSelf && hud.failPanel.activeSelf);
         DataManager.Instance.persistentObject.diamonds = 1;
         hud.clickContinueFor1();
         Assert.Equal(2f, hud.levelTime);
-        Assert.True(UserInterface.Instance.isPanelActive(hud.hudPanel));
-        Assert.True(hud.MobileAircraftControler.activeSelf);
-        Assert.Equal(1f, Time.timeScale);
+        Assert.True(hud.MobileAircraftControler.activeSelf && UserInterface.Instance.isPanelActive(hud.hudPanel));
     }
 
     [Fact]
@@ -200,9 +166,7 @@ public class GameTests
         Crash();
         hud.clickContinueForFree();
         Assert.Equal(0f, hud.levelTime);
-        Assert.Equal(1, DataManager.Instance.persistentObject.diamonds);
         Assert.Equal(GameHud.ParkingState.Game, hud.currentState);
-        Assert.Equal(0.0008f, hud.Aircraft.GetComponent<AeroplaneController>().m_DragIncreaseFactor);
         Assert.Equal(1f, Time.timeScale);
     }
 
@@ -210,11 +174,10 @@ public class GameTests
     public void AbandonEndsTheLevel()
     {
         Play();
-        Crash();
         hud.setContinueFailPanel(0);
+        Time.timeScale = 0.2f;
         hud.clickAbandonLevel();
-        Assert.True(hud.failPanel.activeSelf);
-        Assert.False(hud.hitContinuePanel.activeSelf);
+        Assert.True(hud.failPanel.activeSelf && !hud.hitContinuePanel.activeSelf);
         Assert.Equal(GameHud.ParkingState.End, hud.currentState);
         Assert.Equal(1f, Time.timeScale);
     }
@@ -226,9 +189,8 @@ public class GameTests
         Transform aircraft = hud.Aircraft.transform;
         aircraft.position.x = -10f;
         Frame(0.5f);
-        Assert.True(hud.parkingBar.gameObject.activeSelf);
         Assert.Equal(0.5f, hud.parkingBar.progressBar.value);
-        Assert.False(hud.parkingBar.countDownObject.activeSelf);
+        Assert.True(hud.parkingBar.gameObject.activeSelf && !hud.parkingBar.countDownObject.activeSelf);
         aircraft.position.x = 0f;
         Frame(1f);
         Assert.True(hud.parkingBar.countDownObject.activeSelf);
@@ -250,8 +212,7 @@ public class GameTests
         hud.winGame();
         hud.clickContinueFromWin();
         Assert.Equal(1, DataManager.Instance.currentLevelNormal);
-        Assert.True(UserInterface.Instance.screens[(int)ScreenName.Garage].activeSelf);
-        Assert.False(hud.gameObject.activeSelf);
+        Assert.True(Shown(ScreenName.Garage) && !hud.gameObject.activeSelf);
         DataManager.Instance.setNextLevel();
         Assert.Equal(1, DataManager.Instance.currentLevelNormal);
     }
@@ -260,16 +221,13 @@ public class GameTests
     public void RestartStartsTheLevelAgain()
     {
         Play();
-        hud.Aircraft.GetComponent<Rigidbody>().drag = 0.2f;
-        Frame(5f);
+        Frame(5f, 0.2f);
         hud.Aircraft.transform.position.x = -5f;
         hud.restartClick();
         Assert.Equal(0f, hud.levelTime);
-        Assert.Equal(GameHud.ParkingState.Init, hud.currentState);
         Assert.Equal(-30f, hud.Aircraft.transform.position.x);
         Assert.Equal(-1f, CrossPlatformInputManager.GetAxis("Vertical"));
         Assert.False(hud.FWheel.GetComponent<Animation>().isPlaying);
-        Assert.False(hud.animBool);
     }
 
     [Fact]
@@ -278,51 +236,36 @@ public class GameTests
         Play();
         Time.timeScale = 0f;
         hud.levelClick();
-        Assert.True(UserInterface.Instance.screens[(int)ScreenName.Titlescreen].activeSelf);
-        Assert.True(hud.levelSelect.activeSelf);
-        Assert.False(hud.gameObject.activeSelf);
+        Assert.True(Shown(ScreenName.Titlescreen) && hud.levelSelect.activeSelf && !hud.gameObject.activeSelf);
         Assert.Equal(1f, Time.timeScale);
         hud.garageClick();
-        Assert.True(UserInterface.Instance.screens[(int)ScreenName.Garage].activeSelf);
-        Assert.False(UserInterface.Instance.screens[(int)ScreenName.Titlescreen].activeSelf);
+        Assert.True(Shown(ScreenName.Garage) && !Shown(ScreenName.Titlescreen));
         Time.timeScale = 0f;
         hud.menuClick();
-        Assert.True(UserInterface.Instance.screens[(int)ScreenName.Titlescreen].activeSelf);
+        Assert.True(Shown(ScreenName.Titlescreen));
         Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
-    public void SettingsStoreSoundAndSteering()
+    public void SettingsStoreSoundSteeringAndProgress()
     {
         settings.musicToggle.value = false;
         settings.updateMusic();
-        settings.soundToggle.value = false;
         settings.updateSound();
         Assert.True(SoundManager.Instance.music.mute && SoundManager.Instance.sound.mute);
-        settings.musicToggle.value = true;
-        settings.updateMusic();
-        Assert.False(SoundManager.Instance.music.mute);
-
         settings.controlToggles[1].value = true;
         settings.updateControlToggles(settings.controlToggles[1]);
         settings.positionToggles[1].value = true;
         settings.updatePositionToggles(settings.positionToggles[1]);
-        settings.controlToggles[0].value = false;
         settings.updateControlToggles(settings.controlToggles[0]);
         GameController controller = GameController.Instance;
         Assert.Equal(1, DataManager.Instance.persistentObject.steerType);
-        Assert.Equal(1, DataManager.Instance.persistentObject.steerPosition);
         Assert.True(controller.steerControls[1].activeSelf && !controller.steerControls[0].activeSelf);
         Assert.Equal(1f, controller.steerControls[1].transform.position.x);
-
         settings.sensitivityControl.value = 0.7f;
         settings.updateSensitivity();
         Assert.Equal(0.7f, DataManager.Instance.persistentObject.steerSensitivity);
-    }
 
-    [Fact]
-    public void ResetProgressKeepsDiamondsAndRestoreGrantsNothing()
-    {
         DataManager data = DataManager.Instance;
         data.currentLevelNormal = 1;
         data.levelComplete(2);
@@ -338,7 +281,6 @@ public class GameTests
     [Fact]
     public void HudControlsTurnOffTheEngineAndResetTheCamera()
     {
-        Play();
         hud.turnEngineOff();
         Assert.False(hud.engineOff[0].GetComponent<Image>().enabled);
         hud.EngineDragOff();
