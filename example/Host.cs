@@ -17,7 +17,7 @@ public static class Host
         preloader.EndAnim();
         Console.WriteLine("Scene loaded: " + Application.loadedLevelName);
 
-        (GameHud hud, Settings settings) = BuildGameScene();
+        GameHud hud = BuildGameScene().hud;
         UserInterface.Instance.changeScreen(ScreenName.Game, null, () => Console.WriteLine("Level " + (DataManager.Instance.currentLevelNormal + 1) + " started"));
         Console.WriteLine("Tutorial shown: " + hud.tutorialPanel.activeSelf);
         hud.startGame();
@@ -52,8 +52,7 @@ public static class Host
     /// </summary>
     public static (GameHud hud, Settings settings) BuildGameScene()
     {
-        GameObject hudObject = Make("HUD");
-        hudObject.SetActive(false);
+        GameObject hudObject = Make("HUD", null, false);
         UserInterface userInterface = Make<UserInterface>("UserInterface");
         userInterface.screens = new[] { Make("Titlescreen"), Make("Garage"), hudObject };
         userInterface.storePanel = Make("Store", null, false);

@@ -10,7 +10,7 @@ public class CustomUnitySingleton<T> : MonoBehaviour where T : MonoBehaviour
     /// </summary>
     public static T Instance { get; private set; }
 
-    protected void Awake()
+    protected virtual void Awake()
     {
         Instance = this as T;
     }

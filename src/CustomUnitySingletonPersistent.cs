@@ -1,18 +1,11 @@
-using UnityEngine;
-
 /// <summary>
 /// A singleton that is kept across scene loads
 /// </summary>
-public class CustomUnitySingletonPersistent<T> : MonoBehaviour where T : MonoBehaviour
+public class CustomUnitySingletonPersistent<T> : CustomUnitySingleton<T> where T : CustomUnitySingleton<T>
 {
-    /// <summary>
-    /// The component of this type that woke last
-    /// </summary>
-    public static T Instance { get; private set; }
-
-    protected void Awake()
+    protected override void Awake()
     {
-        Instance = this as T;
+        base.Awake();
         DontDestroyOnLoad(gameObject);
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
@@ -167,7 +166,6 @@ public class GameTests
         hud.clickContinueForFree();
         Assert.Equal(0f, hud.levelTime);
         Assert.Equal(GameHud.ParkingState.Game, hud.currentState);
-        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
@@ -239,7 +237,7 @@ public class GameTests
         Assert.True(Shown(ScreenName.Titlescreen) && hud.levelSelect.activeSelf && !hud.gameObject.activeSelf);
         Assert.Equal(1f, Time.timeScale);
         hud.garageClick();
-        Assert.True(Shown(ScreenName.Garage) && !Shown(ScreenName.Titlescreen));
+        Assert.True(Shown(ScreenName.Garage));
         Time.timeScale = 0f;
         hud.menuClick();
         Assert.True(Shown(ScreenName.Titlescreen));

@@ -4,9 +4,6 @@ using UnityEngine;
 
 public class GlobalAdManager : CustomUnitySingletonPersistent<GlobalAdManager>
 {
-    /// <summary>
-    /// Shows no video and reports it watched
-    /// </summary>
     public void showVideoAds(Action onWatched)
     {
         Debug.Log("Video ad");

@@ -10,9 +10,6 @@ public class AutoCam : MonoBehaviour
         Debug.Log("Camera reset");
     }
 
-    /// <summary>
-    /// Puts the camera on its target at once
-    /// </summary>
     public void moveInstantCamera()
     {
         transform.position = target.position;

@@ -7,9 +7,6 @@ public class InputAxisScrollbar : MonoBehaviour
 {
     public string axis;
 
-    /// <summary>
-    /// Pulls the throttle axis down to -1
-    /// </summary>
     public void EngineOff()
     {
         CrossPlatformInputManager.SetAxis(axis, -1f);

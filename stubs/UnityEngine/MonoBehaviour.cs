@@ -8,9 +8,7 @@ public class MonoBehaviour : Behaviour
         Debug.Log(message);
     }
 
-    /// <summary>
-    /// Nothing here starts a coroutine, so there is none to stop
-    /// </summary>
+    //Nothing here starts a coroutine
     public void StopAllCoroutines()
     {
     }

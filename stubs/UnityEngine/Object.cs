@@ -5,9 +5,7 @@ public class Object
 {
     public string name;
 
-    /// <summary>
-    /// Keeps the object across scene loads; scenes are never unloaded here, so it is kept already
-    /// </summary>
+    //Scenes are never unloaded here, so every object is kept already
     public static void DontDestroyOnLoad(Object target)
     {
     }
