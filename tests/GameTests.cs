@@ -85,6 +85,7 @@ public class GameTests
         Assert.True(hud.FWheel.GetComponent<Animation>().isPlaying);
         Assert.False(hud.starsObjects[2].activeSelf || !hud.starsObjects[1].activeSelf);
         Frame(0f, 0.01f);
+        Assert.Equal("0:09", hud.timeLabel.text);
         Assert.False(hud.starsObjects[1].activeSelf || !hud.starsObjects[0].activeSelf);
         Assert.Equal(0f, hud.joysticks[1].GetComponent<ETCJoystick>().axisY.speed);
     }
