@@ -179,6 +179,8 @@ public class GameHud : CustomUnitySingleton<GameHud>
     public void startGame()
     {
         currentState = ParkingState.Game;
+        //The aircraft frozen by a restart flies again
+        Aircraft.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
         alertColiders.SetActive(true);
     }
 
@@ -403,8 +405,8 @@ public class GameHud : CustomUnitySingleton<GameHud>
     public void freezePosition()
     {
          Aircraft.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX;
-         Aircraft.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
-         Aircraft.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ;
+         Aircraft.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezePositionY;
+         Aircraft.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezePositionZ;
     }
 
     /// <summary>

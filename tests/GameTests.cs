@@ -227,6 +227,10 @@ public class GameTests
         Assert.Equal(-30f, hud.Aircraft.transform.position.x);
         Assert.Equal(-1f, CrossPlatformInputManager.GetAxis("Vertical"));
         Assert.False(hud.FWheel.GetComponent<Animation>().isPlaying);
+        Rigidbody body = hud.Aircraft.GetComponent<Rigidbody>();
+        Assert.Equal(RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ, body.constraints);
+        hud.startGame();
+        Assert.Equal(RigidbodyConstraints.None, body.constraints);
     }
 
     [Fact]
