@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
 
 /// <summary>
-/// THe Game Class
+/// The Game Class
 /// </summary>
 public class GameHud : CustomUnitySingleton<GameHud>
 {
@@ -23,7 +23,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
     /// <summary>
     /// Whether the tutorial has already been shown
     /// </summary>
-    private bool tutorialone = false;
+    private bool tutorialShown = false;
 
     //Panel objects
     public GameObject hudPanel;
@@ -115,12 +115,12 @@ public class GameHud : CustomUnitySingleton<GameHud>
             heartObject.playTween(false);
         }
 
-        // The tutorial only shows for level index 0. tutorialone is not reset in OnEnable, so it
+        // The tutorial only shows for level index 0. tutorialShown is not reset in OnEnable, so it
         // shows once for this component's lifetime.
-        if (!tutorialone && CustomUnitySingletonPersistent<DataManager>.Instance.currentLevelNormal < 1)
+        if (!tutorialShown && CustomUnitySingletonPersistent<DataManager>.Instance.currentLevelNormal < 1)
         {
             tutorialPanel.SetActive(true);
-            tutorialone = true;
+            tutorialShown = true;
         }
     }
 
