@@ -151,8 +151,8 @@ public class GameHud : CustomUnitySingleton<GameHud>
     {
         foreach (GameObject engine in engineParticles)
         {
-            engine.gameObject.GetComponent<EllipsoidParticleEmitter>().minSize = 0;
-            engine.gameObject.GetComponent<EllipsoidParticleEmitter>().maxSize = 0;
+            engine.GetComponent<EllipsoidParticleEmitter>().minSize = 0;
+            engine.GetComponent<EllipsoidParticleEmitter>().maxSize = 0;
         }
     }
 
@@ -276,7 +276,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 
     public void closeToPark(float value, bool isParking, float winTime)
     {
-        ((Component)parkingBar).gameObject.setVisibleTween(value < 0.9f);
+        parkingBar.gameObject.setVisibleTween(value < 0.9f);
         parkingBar.progressBar.value = (1f - value);
         parkingBar.countDownObject.setVisibleTween(isParking);
         // winTime is rounded, so 2.6 shows "Wait for 3 seconds".
@@ -370,7 +370,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
             // A timeout (reason 1) restarts the clock from zero. Any other failure takes
             // BONUS_TIME off the elapsed time, floored at zero: 25 s becomes 15 s and 4 s becomes
             // 0.
-            levelTime = levelTime >= BONUS_TIME ? levelTime -= BONUS_TIME : 0f;
+            levelTime = levelTime >= BONUS_TIME ? levelTime - BONUS_TIME : 0f;
         }
 
         health = CustomUnitySingletonPersistent<DataManager>.Instance.maxHealth;
