@@ -12,11 +12,6 @@ public class GameObject : Object
 
     public bool activeSelf { get; private set; } = true;
 
-    public GameObject gameObject
-    {
-        get { return this; }
-    }
-
     public GameObject(string name)
     {
         this.name = name;
